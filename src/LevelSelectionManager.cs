@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class LevelSelectionManager : MonoBehaviour
+{
+    public static bool sound = true;
+}

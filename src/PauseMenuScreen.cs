@@ -1,0 +1,7 @@
+using UnityEngine;
+
+[System.Serializable]
+public class PauseMenuScreen : MonoBehaviour
+{
+    public static bool restartClicked;
+}
