@@ -279,8 +279,10 @@ public class RayCastController : MonoBehaviour {
 				} 
 				else if(touch.phase == TouchPhase.Canceled){
 
-					// A Canceled touch forces isStop, even if the branch above set it false, so
-					// the next frame sets moveCar 0.
+					// A Canceled touch releases control and forces isStop, even if the branch above
+					// set them, so the next frame sets moveCar 0.
+					TouchControl.controle_active = false;
+
 					isStop = true;
 				}
 			}
