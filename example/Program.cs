@@ -32,7 +32,22 @@ public static class Program
     {
         Engine.Reset();
         Scenes.Register();
-        Application.LoadLevel(Scenes.FirstLevel);
+        Application.LoadLevel(Scenes.Splash);
+        Engine.Step(Step);
+        Console.WriteLine("splash screen (scene " + Application.loadedLevel + "): click on SplashTab");
+        Click(640, 400);
+        for (int frame = 0; frame < 400 && Application.loadedLevel != Scenes.FirstLevel; frame++)
+        {
+            Engine.Step(Step);
+            GameObject loading = GameObject.Find("Preloader");
+            if (loading != null)
+            {
+                Preloader preloader = (Preloader)loading.GetComponent(typeof(Preloader));
+                if (preloader.timer == 0 && preloader.loading_gui_texture.texture != null)
+                    Console.WriteLine("preloader (scene " + Application.loadedLevel + "): shows " + preloader.loading_gui_texture.texture.name
+                        + ", loop " + preloader.process_count + ", loading level " + Preloader.level_int);
+            }
+        }
         Engine.Step(Step);
         Console.WriteLine("level " + Application.loadedLevel + " loaded, unlocked level " + PlayerData.getLevel());
 

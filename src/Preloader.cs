@@ -49,14 +49,13 @@ public class Preloader : MonoBehaviour
             {
                 this.loading_gui_texture.texture = ((Texture)(this.texture[(int)(this.framePointer)]));
                 this.framePointer += 1;
-                // Wraps at Length-1, so the last texture in the array is never shown; with 10
-                // textures frames 0 to 8 play.
-                if (this.framePointer == ((System.Array)(this.texture)).Length-1)
+                // Wraps after the last texture, so every texture in the array is shown.
+                if (this.framePointer == ((System.Array)(this.texture)).Length)
                 {
                     this.process_count += 1;
-                    // After the third loop the check repeats on every later loop, since
-                    // process_count only equals 3 once; afterwards no load is attempted.
-                    if (this.process_count == 3)
+                    // From the third loop on, the stream is asked on every loop until the level
+                    // can load.
+                    if (this.process_count >= 3)
 						if (Application.GetStreamProgressForLevel(Preloader.level_int)==1){
                         Application.LoadLevel(Preloader.level_int);
 						}else{

@@ -21,7 +21,7 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        internal static List<GameObject> scene = new List<GameObject>();
+        public static List<GameObject> scene = new List<GameObject>();
         internal List<Component> components = new List<Component>();
 
         public string tag = "Untagged";
