@@ -154,11 +154,10 @@ namespace UnityEngine
         }
     }
 
+    // The console is the host's: the scripts' log lines are dropped.
     public static class Debug
     {
-        public static bool logging;
-
-        public static void Log(object message) { if (logging) Console.WriteLine(message); }
+        public static void Log(object message) { }
     }
 
     public static class Screen

@@ -19,7 +19,7 @@ namespace UnityEngine
     // An axis-aligned box round the object's position.
     public class BoxCollider : Collider { }
 
-    public enum RigidbodyConstraints { None = 0, FreezeRotationY = 32 }
+    public enum RigidbodyConstraints { FreezeRotationY = 32 }
 
     public class Rigidbody : Component
     {
@@ -39,14 +39,11 @@ namespace UnityEngine
         public Collider collider;
 
         public GameObject gameObject { get { return collider.gameObject; } }
-        public Transform transform { get { return collider.transform; } }
     }
 
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
-        public Vector3 point;
 
         public Transform transform { get { return collider.transform; } }
     }
@@ -91,7 +88,7 @@ namespace UnityEngine
                 if (near <= far && (hitInfo.collider == null || near < best))
                 {
                     best = near;
-                    hitInfo = new RaycastHit { collider = c, distance = near, point = ray.origin + ray.direction * near };
+                    hitInfo = new RaycastHit { collider = c };
                 }
             }
             return hitInfo.collider != null;

@@ -100,10 +100,17 @@ public class DriveTests
         Assert.Equal(0f, level.drive.wheel_RL.motorTorque);
 
         level.drive.wheel_RL.rpm = 0;
+        Input.SetButton("Jump", true);
+        level.Hold(2, Forward);
+        Assert.Equal(0f, level.drive.wheel_RL.motorTorque);
+        Assert.Equal(100f, level.drive.wheel_RR.brakeTorque);
+        Input.SetButton("Jump", false);
         TouchControl.handbrake = true;
         level.Hold(1, Forward);
         Assert.Equal(0f, level.drive.wheel_RL.motorTorque);
         Assert.Equal(100f, level.drive.wheel_RR.brakeTorque);
+        level.Hold(1, Level.At(1060, 620));
+        Assert.Equal(0f, level.drive.wheel_RL.motorTorque);
     }
 
     [Fact]

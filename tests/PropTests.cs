@@ -148,21 +148,16 @@ public class PropTests
         fire.water2 = water[1];
         fire.TweekObjects(false);
         fire.camera2.active = false;
-        GameObject other = New("Truck", new Vector3(0, 0, 5));
-        Add<Rigidbody>(other);
-        Add<BoxCollider>(other);
-        Frames(1);
-        other.transform.position = Vector3.zero;
-        Frames(1);
-        Assert.False(fire.stopper.active || fire.camera2.active);
-        Assert.True(timer.enabled);
-
-        GameObject car = New("Player_car", new Vector3(0, 0, 5));
-        Add<Rigidbody>(car);
-        Add<BoxCollider>(car);
-        Frames(1);
-        car.transform.position = Vector3.zero;
-        Frames(1);
+        foreach (string name in new[] { "Truck", "Player_car" })
+        {
+            GameObject body = New(name, new Vector3(0, 0, 5));
+            Add<Rigidbody>(body);
+            Add<BoxCollider>(body);
+            Frames(1);
+            body.transform.position = Vector3.zero;
+            Frames(1);
+            Assert.Equal(name == "Truck", timer.enabled && !fire.stopper.active && !fire.camera2.active);
+        }
         Assert.True(fire.stopper.active && fire.water1.active && fire.water2.active && fire.camera2.active);
         Assert.False(fire.camera1.active || fire.parking.active || fire.glow.active || timer.enabled);
         Transform pipe0 = fire.water1.parent;

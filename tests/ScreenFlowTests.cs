@@ -19,7 +19,7 @@ public class ScreenFlowTests
         Program.Click(x, y);
         for (int i = 0; i < 18; i++) Engine.Step(Program.Step);
         Assert.Equal(loaded, Application.loadedLevel);
-        Assert.True(GameObject.scene.Contains(stays));
+        Assert.Contains(stays, GameObject.scene);
         for (int i = 0; i < 10; i++) Engine.Step(Program.Step);
     }
 
@@ -108,7 +108,7 @@ public class ScreenFlowTests
             ClickAndWait(500 + 140 * button, 330, level.car);
             Assert.Same(win.audio_clip, win.audio.lastPlayed);
             Assert.Equal(expected[button], Application.loadedLevel);
-            Assert.False(GameObject.scene.Contains(level.car));
+            Assert.DoesNotContain(level.car, GameObject.scene);
         }
     }
 
@@ -124,7 +124,7 @@ public class ScreenFlowTests
             ClickAndWait(500 + 280 * button, 330, level.car);
             Assert.Null(level.park.losescreen.audio.lastPlayed);
             Assert.Equal(lose[button], Application.loadedLevel);
-            Assert.False(GameObject.scene.Contains(level.car));
+            Assert.DoesNotContain(level.car, GameObject.scene);
 
             level = new Level(Scenes.LastLevel);
             level.car.transform.position = new Vector3(0, 0, 20);
@@ -134,7 +134,7 @@ public class ScreenFlowTests
             ClickAndWait(500 + 280 * button, 330, level.car);
             Assert.NotNull(level.park.congscreen.audio.lastPlayed);
             Assert.Equal(congratulations[button], Application.loadedLevel);
-            Assert.False(GameObject.scene.Contains(level.car));
+            Assert.DoesNotContain(level.car, GameObject.scene);
         }
     }
 }
