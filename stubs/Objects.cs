@@ -224,8 +224,6 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
-
         public static Camera mainCamera
         {
             get
@@ -235,10 +233,11 @@ namespace UnityEngine
             }
         }
 
-        // A perspective ray from the camera through a screen point (pixels from the bottom left).
+        // A ray from the camera, with a 60 degree field of view, through a screen point (pixels
+        // from the bottom left).
         public Ray ScreenPointToRay(Vector3 position)
         {
-            float t = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
+            float t = Mathf.Tan(30f * Mathf.Deg2Rad);
             Vector3 d = new Vector3((2 * position.x / Screen.width - 1) * t * Screen.width / Screen.height, (2 * position.y / Screen.height - 1) * t, 1);
             return new Ray(transform.position, transform.rotation * d);
         }

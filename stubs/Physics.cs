@@ -7,7 +7,6 @@ namespace UnityEngine
 {
     public class Collider : Component
     {
-        public bool enabled = true;
         public bool isTrigger;
         public Vector3 center;
         public Vector3 size = new Vector3(1, 1, 1);
@@ -58,7 +57,7 @@ namespace UnityEngine
             foreach (GameObject g in GameObject.scene)
                 if (g.activeInHierarchy)
                     foreach (Component c in g.components)
-                        if (c is Collider && ((Collider)c).enabled) list.Add((Collider)c);
+                        if (c is Collider) list.Add((Collider)c);
             return list;
         }
 
