@@ -26,7 +26,7 @@ public class CameraOrbit : MonoBehaviour {
 
 			// Only a single-finger drag turns the camera, and only when no drive control is held.
 			// Integer division sets the edges: at 1280 px width, drags at x ≤ 213 are ignored.
-			if (!(p.x <= Screen.width / 6 || p.x >= Screen.width / 3 * 2.5f ||p.y <= Screen.height / 6 || p.y >= Screen.height / 2 * 3) && t.phase == TouchPhase.Moved && !TouchControl.controle_active) {
+			if (!(p.x <= Screen.width / 6 || p.x >= Screen.width / 3 * 2.5f ||p.y <= Screen.height / 6 || p.y >= Screen.height / 3 * 2.5f) && t.phase == TouchPhase.Moved && !TouchControl.controle_active) {
 
 				// Horizontal finger movement, scaled by 2, turns the camera about its local Y
 				// axis.
@@ -45,7 +45,7 @@ public class CameraOrbit : MonoBehaviour {
 
 		Vector2	p = Input.mousePosition;
 
-		if (!(p.x <= Screen.width / 6 || p.x >= Screen.width / 3 * 2.5f ||p.y <= Screen.height / 6 || p.y >= Screen.height / 2 * 3)) {
+		if (!(p.x <= Screen.width / 6 || p.x >= Screen.width / 3 * 2.5f ||p.y <= Screen.height / 6 || p.y >= Screen.height / 3 * 2.5f)) {
 			if (Input.GetMouseButton(0))
 			{
 				

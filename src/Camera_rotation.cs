@@ -30,6 +30,9 @@ public class Camera_rotation : MonoBehaviour {
 	}
 	
 	public void Start () {
+		Vector3 angles = transform.eulerAngles;
+		x = angles.y;
+		y = angles.x;
 	}
 	
 	public void LateUpdate () {
