@@ -68,9 +68,9 @@ public class Car_Controller : MonoBehaviour
     {
         // Lowering the centre of mass keeps the car from tipping in turns.
         float lowering_Pos = -0.9f;
-        Vector3 tempVect = base.rigidbody.centerOfMass;
+        Vector3 tempVect = rigidbody.centerOfMass;
         tempVect.y = lowering_Pos;
-        base.rigidbody.centerOfMass = tempVect;
+        rigidbody.centerOfMass = tempVect;
 
         // Values 1 to 4 pick material index 0 to 3; any other value keeps the materials set on the
         // prefab.
@@ -116,17 +116,13 @@ public class Car_Controller : MonoBehaviour
         wheel_RR_Trans.Rotate((wheel_RR.rpm / 60) * 360 * Time.deltaTime, 0, 0);
         // Sets the visual wheel yaw to the collider steer angle, less its own z angle.
         float angle_FL = wheel_FL.steerAngle - wheel_FL_Trans.localEulerAngles.z;
-        Vector3 __eulerAngles_c0 = wheel_FL_Trans.localEulerAngles;
-        float _FL__local_Euler = angle_FL;
-        __eulerAngles_c0.y = _FL__local_Euler;
-        Vector3 temp = __eulerAngles_c0;
-        wheel_FL_Trans.localEulerAngles = temp;
+        Vector3 eulerAngles_FL = wheel_FL_Trans.localEulerAngles;
+        eulerAngles_FL.y = angle_FL;
+        wheel_FL_Trans.localEulerAngles = eulerAngles_FL;
         float angle_FR = wheel_FR.steerAngle - wheel_FR_Trans.localEulerAngles.z;
-        Vector3 __eulerAngles_c1 = wheel_FR_Trans.localEulerAngles;
-        float _FR__local_Euler = angle_FR;
-        __eulerAngles_c1.y = _FR__local_Euler;
-        Vector3 temp1 = __eulerAngles_c1;
-        wheel_FR_Trans.localEulerAngles = temp1;
+        Vector3 eulerAngles_FR = wheel_FR_Trans.localEulerAngles;
+        eulerAngles_FR.y = angle_FR;
+        wheel_FR_Trans.localEulerAngles = eulerAngles_FR;
 
         // With no touch input, drag grows by 0.1 per physics step; after about 92 steps past 0.8
         // it exceeds 10 and the car is parked kinematic.
@@ -154,19 +150,15 @@ public class Car_Controller : MonoBehaviour
 
         // Zeroing x and z every frame keeps the car upright regardless of physics tilt.
         int x_rotation=0;
-        Vector3 __localEulerAngles_c0 = base.transform.localEulerAngles;
-        float _x_rotatinon__local_Euler_Angles = x_rotation;
-        __localEulerAngles_c0.x = _x_rotatinon__local_Euler_Angles;
-        Vector3 temp6 = __localEulerAngles_c0;
-        base.transform.localEulerAngles = temp6;
+        Vector3 localEulerAngles_x = transform.localEulerAngles;
+        localEulerAngles_x.x = x_rotation;
+        transform.localEulerAngles = localEulerAngles_x;
 
         int z_rotation=0;
-        Vector3 __localEulerAngles_c1 = base.transform.localEulerAngles;
+        Vector3 localEulerAngles_z = transform.localEulerAngles;
         
-        float _z_rotatinon__local_Euler_Angles = z_rotation;
-        __localEulerAngles_c1.z = _z_rotatinon__local_Euler_Angles;
-        Vector3 temp7 = __localEulerAngles_c1;
-        base.transform.localEulerAngles = temp7;
+        localEulerAngles_z.z = z_rotation;
+        transform.localEulerAngles = localEulerAngles_z;
 
      }
 
@@ -274,8 +266,7 @@ public class Car_Controller : MonoBehaviour
      /// </summary>
      public  void  Handbrake()
      {
-		bool hbutton=true;
-        if(Input.GetButton("Jump") || TouchControl.handbrake==hbutton)
+        if(Input.GetButton("Jump") || TouchControl.handbrake==true)
             braked = true;
         else
             braked = false;
