@@ -81,7 +81,6 @@ public class Car_parked : MonoBehaviour
     // Use this for initialization
     public  void  Start()
     {
-		bool val=true;
         audio_source= (AudioSource)Camera.mainCamera.gameObject.AddComponent(typeof(AudioSource));
         audio_source.clip=car_start;
         audio_source.playOnAwake=false;
@@ -123,7 +122,7 @@ public class Car_parked : MonoBehaviour
 		wheelController.active=true;
 		
 		pausescreen.active=false;
-        if(LevelSelectionManager.sound==val)
+        if(LevelSelectionManager.sound==true)
         {
             audio_source.PlayOneShot(car_start);
             audio_source2.Play();
@@ -134,7 +133,6 @@ public class Car_parked : MonoBehaviour
     // Update is called once per frame
     public  void  Update()
     {
-		bool val=true;
 		
 		// Fades 0.1 per frame and gains 0.15 while driven, a net 0.05 rise capped at 0.65; Unity
 		// clamps volume at 0.
@@ -191,7 +189,7 @@ public class Car_parked : MonoBehaviour
 
         }
 
-        else if (_collision == val )
+        else if (_collision == true )
 
         {
 		   wheelController.active=false;
@@ -272,7 +270,7 @@ public class Car_parked : MonoBehaviour
 
         // Any end or pause screen freezes the car, stops input and hides timer and mirror each
         // frame.
-        if (losescreen.active == val || winscreen.active == true || timeupscreen.active == true || congscreen.active==true || pausescreen.active==true)
+        if (losescreen.active == true || winscreen.active == true || timeupscreen.active == true || congscreen.active==true || pausescreen.active==true)
         {
             isCollided=true;
             
@@ -303,12 +301,11 @@ public class Car_parked : MonoBehaviour
     /// </summary>
     void OnCollisionEnter(Collision collision)
     {
-		bool val=true;
     	print("aaa : "+collision.gameObject.name);
         if(collision.gameObject.tag=="Collision")
         {
 
-        if(LevelSelectionManager.sound==val)
+        if(LevelSelectionManager.sound==true)
         {
             audio_source2.Stop();
 			

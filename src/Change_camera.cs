@@ -42,17 +42,15 @@ public class Change_camera : MonoBehaviour {
 	
 	public void Update () {
 
-		var flag = true;
-
 		if (Input.GetMouseButtonDown (0) && camera_gui.HitTest (Input.mousePosition)) {
 
 			// The click sound plays only when LevelSelectionManager.sound is true.
-			if (LevelSelectionManager.sound == flag)
+			if (LevelSelectionManager.sound == true)
 			audio.PlayOneShot(audio_clip);
 
 				// Toggles between the scene view and the driver front/back pair. The static
 				// driverBackCameraActive mirrors driver mode and can be read without a reference.
-				if (camera_scene.active == flag) {
+				if (camera_scene.active == true) {
 					camera_driver.active = true;
 					GameDirectionalArrow.active = false; 
 					DiverDirectionalArrow.active = true;

@@ -18,7 +18,6 @@ public class GameWin : MonoBehaviour
     // Update is called once per frame
     public  void  Update()
     {
-		bool temp=true;
           tim=tim+1;
 		// Counts frames, so the popup appears once on the 20th frame.
 		if(tim==20)
@@ -29,7 +28,7 @@ public class GameWin : MonoBehaviour
         {
             if (Playagain.HitTest(Input.mousePosition))
             {
-                if(LevelSelectionManager.sound==temp)
+                if(LevelSelectionManager.sound==true)
                 {
                     audio.PlayOneShot(audio_clip);
                 }
@@ -41,7 +40,7 @@ public class GameWin : MonoBehaviour
             {
                
 
-                 if(LevelSelectionManager.sound==temp)
+                 if(LevelSelectionManager.sound==true)
                 {
                     audio.PlayOneShot(audio_clip);
                 }

@@ -20,7 +20,6 @@ public class LoseScreen : MonoBehaviour
     // Update is called once per frame
     public  void  Update()
     {
-		bool temp=true;
           tim=tim+1;
 		// Popup appears once on the 20th frame this screen is active.
 		if(tim==20)
@@ -31,7 +30,7 @@ public class LoseScreen : MonoBehaviour
         {
             if (Playagain.HitTest(Input.mousePosition))
             {
-                if(LevelSelectionManager.sound==temp)
+                if(LevelSelectionManager.sound==true)
                 {
                     audio.PlayOneShot(audio_clip);
                 }
@@ -43,7 +42,7 @@ public class LoseScreen : MonoBehaviour
             if (Levelselection.HitTest(Input.mousePosition))
             {
                
-                if(LevelSelectionManager.sound==temp)
+                if(LevelSelectionManager.sound==true)
                 {
                     audio.PlayOneShot(audio_clip);
                 }

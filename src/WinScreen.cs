@@ -29,7 +29,6 @@ public class WinScreen : MonoBehaviour
     // Update is called once per frame
     public  void  Update()
     {
-		bool temp=true;
           tim=tim+1;
 	 // Popup appears once on the 20th frame this screen is active.
 	 if(tim==20)
@@ -41,7 +40,7 @@ public class WinScreen : MonoBehaviour
             if (Playagain.HitTest(Input.mousePosition))
             {
 
-                 if(LevelSelectionManager.sound==temp)
+                 if(LevelSelectionManager.sound==true)
                 {
                     audio.PlayOneShot(audio_clip);
                 }
@@ -53,7 +52,7 @@ public class WinScreen : MonoBehaviour
             if (NextLevel.HitTest(Input.mousePosition))
             {
                
-                if(LevelSelectionManager.sound==temp)
+                if(LevelSelectionManager.sound==true)
                 {
                     audio.PlayOneShot(audio_clip);
                 }
@@ -63,7 +62,7 @@ public class WinScreen : MonoBehaviour
             if (MenuButton.HitTest(Input.mousePosition))
             {
                
-                 if(LevelSelectionManager.sound==temp)
+                 if(LevelSelectionManager.sound==true)
                 {
                     audio.PlayOneShot(audio_clip);
                 }
