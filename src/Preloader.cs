@@ -43,27 +43,27 @@ public class Preloader : MonoBehaviour
     {
         // Counts Update calls, not seconds, so animation speed depends on frame rate.
         timer += 1;
-        if (!(timer < this.playRate))
+        if (!(timer < playRate))
         {
-            if (!(framePointer >= UnityScript.Lang.Extensions.get_length(((System.Array)(texture)))))
+            if (!(framePointer >= texture.Length))
             {
-                this.loading_gui_texture.texture = ((Texture)(this.texture[(int)(this.framePointer)]));
-                this.framePointer += 1;
+                loading_gui_texture.texture = texture[(int)framePointer];
+                framePointer += 1;
                 // Wraps after the last texture, so every texture in the array is shown.
-                if (this.framePointer == ((System.Array)(this.texture)).Length)
+                if (framePointer == texture.Length)
                 {
-                    this.process_count += 1;
+                    process_count += 1;
                     // From the third loop on, the stream is asked on every loop until the level
                     // can load.
-                    if (this.process_count >= 3)
+                    if (process_count >= 3)
 						if (Application.GetStreamProgressForLevel(Preloader.level_int)==1){
                         Application.LoadLevel(Preloader.level_int);
 						}else{
 							percentageLoaded=Application.GetStreamProgressForLevel(Preloader.level_int)*100;
 							}
-                    this.framePointer = 0;
+                    framePointer = 0;
                 }
-                this.timer = 0;
+                timer = 0;
             }
         }
     }
